@@ -232,11 +232,8 @@ namespace Word_Zeichenzahlermittlung
 
         private void comboBox1_TextChanged(object sender, RibbonControlEventArgs e)
         {
-            // _zeichenMax starts at 0, not at the loaded zeichenmax, so a first invalid entry
-            // reverts the box to "0".
-            int origvalue = this._zeichenMax;
-            // _zeichenMax keeps the last accepted value. On bad input the box reverts to it, which
-            // also raises TextChanged again with a parseable text.
+            int origvalue = this.zeichenmax;
+            // On bad input the box reverts to the target in force.
             if (!Int32.TryParse(comboBox1.Text, out this._zeichenMax))
             {
                 comboBox1.Text = origvalue.ToString();
