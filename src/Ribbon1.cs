@@ -64,8 +64,12 @@ namespace Word_Zeichenzahlermittlung
                 // default.
                 try
                 {
-                    // get current entry in registry
-                    zeichenmax = (int)wordkey.GetValue("zeichenmax");
+                    // get current entry in registry; a target below 1 keeps the default
+                    int storedmax = (int)wordkey.GetValue("zeichenmax");
+                    if (storedmax > 0)
+                    {
+                        zeichenmax = storedmax;
+                    }
                 }
                 catch
                 {
@@ -79,7 +83,7 @@ namespace Word_Zeichenzahlermittlung
                 catch
                 {
                 }
-                
+                wordkey.Close();
             }
             // Setting the text raises TextChanged, which stores the value and refreshes the view.
             comboBox1.Text = zeichenmax.ToString();
@@ -194,9 +198,8 @@ namespace Word_Zeichenzahlermittlung
             this.label1.Label = "Fortschritt: ";
             this.label1.ScreenTip = "Fortschritt";
 
-            // Integer truncation: 45,000 of 60,000 characters gives 75. A target of 0 makes the
-            // double division infinite or NaN, and the int cast then yields an undefined value
-            // instead of throwing.
+            // Integer truncation: 45,000 of 60,000 characters gives 75. The target is always
+            // above 0, so the division is defined.
             int prozent = (int)(((double)res.onlyNonSteuerzeichen_withFootnotesEndnotesTextfields / (double)zeichenmax) * 100.0);
             label1.SuperTip = "" + res.onlyNonSteuerzeichen_withFootnotesEndnotesTextfields + " von " + this.zeichenmax + " maximal möglichen Zeichen (mit Leerzeichen, inkl. Fuß- und Endnoten sowie Textfelder) erreicht (=" + prozent  + "%).";
             string output = "";
@@ -234,19 +237,19 @@ namespace Word_Zeichenzahlermittlung
         {
             int origvalue = this.zeichenmax;
             // On bad input the box reverts to the target in force.
-            if (!Int32.TryParse(comboBox1.Text, out this._zeichenMax))
+            if (!Int32.TryParse(comboBox1.Text, out this._zeichenMax) || this._zeichenMax <= 0)
             {
                 comboBox1.Text = origvalue.ToString();
             }
             else
             {
-                // Only parseable input is copied into the working target and saved per user.
-                // Negative numbers and 0 pass TryParse.
+                // Only a number above 0 is copied into the working target and saved per user.
                 this.zeichenmax = this._zeichenMax;
 
                 // speichere in Registry
                 Microsoft.Win32.RegistryKey wordkey = Microsoft.Win32.Registry.CurrentUser.CreateSubKey(@"SOFTWARE\Beispielautor\Studium\Word-Zeichenzahlermittlung");
                 wordkey.SetValue("zeichenmax", this.zeichenmax);
+                wordkey.Close();
             }
 
             // update view immediately
@@ -267,6 +270,7 @@ namespace Word_Zeichenzahlermittlung
             // speichere in Registry
             Microsoft.Win32.RegistryKey wordkey = Microsoft.Win32.Registry.CurrentUser.CreateSubKey(@"SOFTWARE\Beispielautor\Studium\Word-Zeichenzahlermittlung");
             wordkey.SetValue("gutachtenteil", this.gutachtenteil);
+            wordkey.Close();
 
             // update view immediately
             doSectionUpdate();
@@ -353,11 +357,11 @@ namespace Word_Zeichenzahlermittlung
                     this.Endnotes += 1;
                     this.EndnotesCount.Add(new CountResults(en.Range, true));
                 }
-                // Each item of r.Fields is cast to Endnote. Only its Range is used.
-                foreach (Microsoft.Office.Interop.Word.Endnote en in r.Fields)
+                // A field counts with the text it shows, its result.
+                foreach (Microsoft.Office.Interop.Word.Field f in r.Fields)
                 {
                     this.Textfields += 1;
-                    this.TextfieldsCount.Add(new CountResults(en.Range, true));
+                    this.TextfieldsCount.Add(new CountResults(f.Result, true));
                 }
             }
         }

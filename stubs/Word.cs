@@ -77,6 +77,14 @@ namespace Microsoft.Office.Interop.Word
     {
     }
 
+    /// <summary>
+    /// A field, such as a page number; its result is the text that it shows.
+    /// </summary>
+    public class Field
+    {
+        public Range Result { get; set; }
+    }
+
     public class Notes<T> : List<T> where T : Note, new()
     {
         public T Add(string text)

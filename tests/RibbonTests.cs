@@ -248,11 +248,12 @@ namespace Word_Zeichenzahlermittlung
             range.Footnotes.Add("Fußnote eins");
             range.Footnotes.Add("Fn");
             range.Endnotes.Add("Endnote");
+            range.Fields.Add(new Field { Result = new Range("Seite 1") });
 
             CountResults count = new CountResults(range);
 
             Assert.Equal(new[] { 3, 12, 13, 2 }, new[] { count.Words, count.onlyNonSpace, count.onlyNonSteuerzeichen, count.Paragraphs });
-            Assert.Equal(new[] { 3 + 2 + 1 + 1, 12 + 11 + 2 + 7, 13 + 12 + 2 + 7 },
+            Assert.Equal(new[] { 3 + 2 + 1 + 1 + 2, 12 + 11 + 2 + 7 + 6, 13 + 12 + 2 + 7 + 7 },
                 new[] { count.Words_withFootnotesEndnotesTextfields, count.onlyNonSpace_withFootnotesEndnotesTextfields, count.onlyNonSteuerzeichen_withFootnotesEndnotesTextfields });
         }
 
