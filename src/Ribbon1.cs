@@ -161,15 +161,13 @@ namespace Word_Zeichenzahlermittlung
                     using (System.Net.WebClient client = new System.Net.WebClient())
                     {
                         // The full result text is posted on every refresh while sendresult is set.
-                        // The response is decoded but not used.
-                        var response = client.UploadValues("http://hausarbeit.example/", new System.Collections.Specialized.NameValueCollection()
+                        // The response is not used.
+                        client.UploadValues("http://hausarbeit.example/", new System.Collections.Specialized.NameValueCollection()
                         {
                             { "itemid", "-1" },
                             { "itemtitle", "aktuelle Zeichenzahl im Gutachtenteil" },
                             { "itemtext", count.ergebnistext }
                         });
-
-                        string result = System.Text.Encoding.UTF8.GetString(response);
                     }
                 }
 
@@ -235,11 +233,10 @@ namespace Word_Zeichenzahlermittlung
 
         private void comboBox1_TextChanged(object sender, RibbonControlEventArgs e)
         {
-            int origvalue = this.zeichenmax;
             // On bad input the box reverts to the target in force.
             if (!Int32.TryParse(comboBox1.Text, out this._zeichenMax) || this._zeichenMax <= 0)
             {
-                comboBox1.Text = origvalue.ToString();
+                comboBox1.Text = this.zeichenmax.ToString();
             }
             else
             {
@@ -264,8 +261,7 @@ namespace Word_Zeichenzahlermittlung
             // labels built in doSectionUpdate. The error label does not parse, and int.Parse
             // throws there.
             x = x.Replace("Abschnitt ", "").Replace(" (aktuell nicht vorhanden)", "");
-            int i = int.Parse(x);
-            this.gutachtenteil = i;
+            this.gutachtenteil = int.Parse(x);
 
             // speichere in Registry
             Microsoft.Win32.RegistryKey wordkey = Microsoft.Win32.Registry.CurrentUser.CreateSubKey(@"SOFTWARE\Beispielautor\Studium\Word-Zeichenzahlermittlung");
