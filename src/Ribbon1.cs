@@ -198,7 +198,7 @@ namespace Word_Zeichenzahlermittlung
 
             // Integer truncation: 45,000 of 60,000 characters gives 75. The target is always
             // above 0, so the division is defined.
-            int prozent = (int)(((double)res.onlyNonSteuerzeichen_withFootnotesEndnotesTextfields / (double)zeichenmax) * 100.0);
+            int prozent = (int)(((double)res.onlyNonSteuerzeichen_withFootnotesEndnotesTextfields / zeichenmax) * 100.0);
             label1.SuperTip = "" + res.onlyNonSteuerzeichen_withFootnotesEndnotesTextfields + " von " + this.zeichenmax + " maximal möglichen Zeichen (mit Leerzeichen, inkl. Fuß- und Endnoten sowie Textfelder) erreicht (=" + prozent  + "%).";
             string output = "";
             for (int i = 0; i < 10; i++)
@@ -327,7 +327,7 @@ namespace Word_Zeichenzahlermittlung
                     // is no space
                     this.onlyNonSpace += 1;
                 }
-                else if(x.ToString().Contains(" "))
+                else if(x == ' ')
                 {
                     this.onlySpaces += 1;
                 }
